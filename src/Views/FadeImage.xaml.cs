@@ -1,0 +1,259 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Media.Imaging;
+
+namespace Small_DisplayTS.Views
+{
+    /// <summary>
+    /// Interaction logic for FadeImage.xaml
+    /// </summary>
+    public partial class FadeImage : UserControl
+    {
+        /// <summary>
+        /// InitializeComponent creates MyAktBildWithFade, which the property callbacks and
+        /// DefineStoryBoard read.
+        /// </summary>
+        public FadeImage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Static, so every FadeImage shares this one storyboard, and each Loaded appends its
+        /// animations to it.
+        /// </summary>
+        private static readonly Storyboard MyStoryboard = new Storyboard();
+
+        /// <summary>
+        /// Length in seconds of both the fade-in and the fade-out. The default is 2.
+        /// </summary>
+        public double MyToDuration
+        {
+            get => (double)GetValue(MyToDurationProperty);
+            set => SetValue(MyToDurationProperty, value);
+        }
+
+        /// <summary>
+        /// Start opacity of the fade-in. The default is 0.
+        /// </summary>
+        public double MyToFrom
+        {
+            get => (double)GetValue(MyToFromProperty);
+            set => SetValue(MyToFromProperty, value);
+        }
+
+        /// <summary>
+        /// End opacity of the fade-in. The default is 1.
+        /// </summary>
+        public double MyToTo
+        {
+            get => (double)GetValue(MyToToProperty);
+            set => SetValue(MyToToProperty, value);
+        }
+
+        public double MyOutFrom
+        {
+            get => (double)GetValue(MyOutFromProperty);
+            set => SetValue(MyOutFromProperty, value);
+        }
+
+        public double MyOutTo
+        {
+            get => (double)GetValue(MyOutToProperty);
+            set => SetValue(MyOutToProperty, value);
+        }
+
+        /// <summary>
+        /// Seconds from storyboard start until the fade-out begins. With AllFades, MyToDuration 2
+        /// and MyOutStartPoint 3, the fade-in runs from 0 to 2 s and the fade-out from 3 to 5 s.
+        /// </summary>
+        public double MyOutStartPoint
+        {
+            get => (double)GetValue(MyOutStartPointProperty);
+            set => SetValue(MyOutStartPointProperty, value);
+        }
+
+        /// <summary>
+        /// Read only in DefineStoryBoard on Loaded, so a change after that does not alter the
+        /// storyboard.
+        /// </summary>
+        public FadeKind MyFadeKindsKind
+        {
+            get => (FadeKind)GetValue(MyFadeKindsKindProperty);
+            set => SetValue(MyFadeKindsKindProperty, value);
+        }
+
+        public Stretch MyImageStretch
+        {
+            get => (Stretch)GetValue(MyImageStretchProperty);
+            set => SetValue(MyImageStretchProperty, value);
+        }
+
+        public string MyAktBild
+        {
+            get => (string)GetValue(MyAktBildProperty);
+            set => SetValue(MyAktBildProperty, value);
+        }
+
+
+        public static readonly DependencyProperty MyToDurationProperty =
+            DependencyProperty.Register(nameof(MyToDuration),
+                typeof(double),
+                typeof(FadeImage),
+                new UIPropertyMetadata(2d));
+
+
+        public static readonly DependencyProperty MyToFromProperty =
+            DependencyProperty.Register(nameof(MyToFrom),
+                typeof(double),
+                typeof(FadeImage),
+                new UIPropertyMetadata(0d));
+
+
+        public static readonly DependencyProperty MyToToProperty =
+            DependencyProperty.Register(nameof(MyToTo),
+                typeof(double),
+                typeof(FadeImage),
+                new UIPropertyMetadata(1d));
+
+
+        public static readonly DependencyProperty MyOutFromProperty =
+            DependencyProperty.Register(nameof(MyOutFrom),
+                typeof(double),
+                typeof(FadeImage),
+                new UIPropertyMetadata(0d));
+
+
+        public static readonly DependencyProperty MyOutToProperty =
+            DependencyProperty.Register(nameof(MyOutTo),
+                typeof(double),
+                typeof(FadeImage),
+                new UIPropertyMetadata(1d));
+
+        public static readonly DependencyProperty MyOutStartPointProperty =
+            DependencyProperty.Register(nameof(MyOutStartPoint),
+                typeof(double),
+                typeof(FadeImage),
+                new UIPropertyMetadata(1d));
+
+
+        public static readonly DependencyProperty MyFadeKindsKindProperty =
+            DependencyProperty.Register(nameof(MyFadeKindsKind),
+                typeof(FadeKind),
+                typeof(FadeImage),
+                new UIPropertyMetadata((sender, e) =>
+                {
+                    FadeImage s = (FadeImage)sender;
+                }));
+
+        public static readonly DependencyProperty MyImageStretchProperty =
+            DependencyProperty.Register(nameof(MyImageStretch),
+                typeof(Stretch),
+                typeof(FadeImage),
+                new UIPropertyMetadata((sender, e) =>
+                {
+                    FadeImage s = (FadeImage)sender;
+                    Image i = s.MyAktBildWithFade;
+                    i.Stretch = s.MyImageStretch;
+                }));
+
+        public static readonly DependencyProperty MyAktBildProperty =
+            DependencyProperty.Register(nameof(MyAktBild),
+                typeof(string),
+                typeof(FadeImage),
+                new UIPropertyMetadata((sender, e) =>
+                {
+                    FadeImage s = (FadeImage)sender;
+                    Image i = s.MyAktBildWithFade;
+                    // Stretch is reapplied on each picture change, as well as in the stretch
+                    // callback.
+                    i.Stretch = s.MyImageStretch;
+                    // A null or empty value keeps the previous picture and does not restart the
+                    // storyboard.
+                    if (!string.IsNullOrEmpty(s.MyAktBild))
+                    {
+                        // Opacity is zeroed before the new source is set, so the picture does not
+                        // appear at full opacity before the animation drives it.
+                        i.Opacity = 0;
+                        // new Uri needs an absolute path or URI. A relative string throws
+                        // UriFormatException.
+                        i.Source =
+                            new BitmapImage(new Uri(s.MyAktBild));
+                        // Restarts the shared storyboard. Its animations exist only once a Loaded
+                        // has run DefineStoryBoard.
+                        MyStoryboard.Begin(i);
+                    }
+                }));
+
+        private static DoubleAnimation ReturnAnimation(TimeSpan ts, double from, double to)
+        {
+            DoubleAnimation tempAnimation =
+                new DoubleAnimation
+                {
+                    From = from,
+                    To = to,
+                    Duration = new Duration(ts)
+                };
+            return tempAnimation;
+        }
+
+        private static void DefineStoryBoard(FadeImage fadeImage)
+        {
+            TimeSpan tempDuration =
+                TimeSpan.FromSeconds(fadeImage.MyToDuration);
+            DoubleAnimation doubleAnimation =
+                ReturnAnimation(tempDuration, fadeImage.MyToFrom,
+                    fadeImage.MyToTo);
+            DoubleAnimation auskehr =
+                ReturnAnimation(tempDuration, fadeImage.MyOutFrom,
+                    fadeImage.MyOutTo);
+            // Every animation built here targets the image's Opacity.
+            PropertyPath propertyPath =
+                new PropertyPath(OpacityProperty);
+
+            // At most one of these blocks matches. A kind other than these three adds no
+            // animation.
+            if (fadeImage.MyFadeKindsKind == FadeKind.InFade)
+            {
+                Storyboard.SetTargetName(doubleAnimation,
+                    fadeImage.MyAktBildWithFade.Name);
+                Storyboard.SetTargetProperty(doubleAnimation, propertyPath);
+                MyStoryboard.Children.Add(doubleAnimation);
+            }
+
+            if (fadeImage.MyFadeKindsKind == FadeKind.AllFades)
+            {
+                Storyboard.SetTargetName(doubleAnimation,
+                    fadeImage.MyAktBildWithFade.Name);
+                Storyboard.SetTargetProperty(doubleAnimation, propertyPath);
+                // The fade-out waits MyOutStartPoint seconds, while the fade-in starts at once.
+                auskehr.BeginTime = TimeSpan
+                    .FromSeconds(
+                        fadeImage.MyOutStartPoint);
+                Storyboard.SetTargetName(auskehr,
+                    fadeImage.MyAktBildWithFade.Name);
+                Storyboard.SetTargetProperty(auskehr, propertyPath);
+                MyStoryboard.Children.Add(doubleAnimation);
+                MyStoryboard.Children.Add(auskehr);
+            }
+
+            if (fadeImage.MyFadeKindsKind == FadeKind.OutFade)
+            {
+                auskehr.BeginTime = TimeSpan.FromSeconds(fadeImage.MyOutStartPoint);
+                Storyboard.SetTargetName(auskehr,
+                    fadeImage.MyAktBildWithFade.Name);
+                Storyboard.SetTargetProperty(auskehr, propertyPath);
+                MyStoryboard.Children.Add(auskehr);
+            }
+        }
+
+        private void MyAktBildWithFade_Loaded(object sender, RoutedEventArgs e)
+        {
+            DefineStoryBoard(this);
+        }
+    }
+}
