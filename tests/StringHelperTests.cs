@@ -1,0 +1,21 @@
+using Small_DisplayTS.Helpers;
+using Xunit;
+
+namespace Small_DisplayTS.Tests
+{
+    public class StringHelperTests
+    {
+        [Fact]
+        public void GetWordNumSplitsASaleLineAsReadThatFileDoes()
+        {
+            const string line = "2:4711:T-Shirt:3,50:J:19";
+
+            Assert.Equal("2", line.GetWordNum(":", 1));
+            Assert.Equal("4711", line.GetWordNum(":", 2));
+            Assert.Equal("T-Shirt", line.GetWordNum(":", 3));
+            Assert.Equal("3,50", line.GetWordNum(":", 4));
+            Assert.Equal("J", line.GetWordNum(":", 5));
+            Assert.Equal("19", line.GetWordNum(":", 6));
+        }
+    }
+}
