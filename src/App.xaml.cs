@@ -1,4 +1,5 @@
 using System.Windows;
+using Small_DisplayTS.Helpers;
 
 namespace Small_DisplayTS
 {
@@ -9,6 +10,7 @@ namespace Small_DisplayTS
     {
         public App()
         {
+            Tools.SetCurrentLanguage();
         }
         public static NancyEvents GlobalEventClass = new NancyEvents(); //i think that this needs to be global
 	}

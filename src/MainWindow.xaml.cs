@@ -4,6 +4,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System;
 using Small_DisplayTS.Helpers;
+using Small_DisplayTS.ViewModels;
 
 namespace Small_DisplayTS
 {
@@ -59,6 +60,7 @@ namespace Small_DisplayTS
             {
                 WindowCommon.SetWindowPos(sender);
             }
+            ((MainWindowViewModel)DataContext).StartInitializing.Execute(null);
         }
 
         private void Grid_MouseMove(object sender, MouseEventArgs e)

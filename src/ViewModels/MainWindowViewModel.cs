@@ -293,6 +293,7 @@ namespace Small_DisplayTS.ViewModels
             _ftp.Password = Settings.Default.FtpPw;
             _ftp.Hostname = Settings.Default.FtpHost;
             _bg.DoWork += Bg_DoWork;
+            MyDispatcherTimer.Tick += ShowWerbungBilder;
         }
         /// <summary>
         /// Detaches the handlers so App.GlobalEventClass no longer calls into this instance.
@@ -300,6 +301,7 @@ namespace Small_DisplayTS.ViewModels
         public void Dispose()
         {
             _bg.DoWork -= Bg_DoWork;
+            MyDispatcherTimer.Tick -= ShowWerbungBilder;
             App.GlobalEventClass.NewDataArrived -= GlobalEventClass_NewDataArrived;
         }
         /// <summary>
@@ -420,6 +422,10 @@ namespace Small_DisplayTS.ViewModels
         private void SetRequireds(object obj)
         {
             BegruessungImage = Settings.Default.BegruessungsBild;
+            Intern_WerbungsBilderAnzeigen = Settings.Default.WerbungsBilderAnzeigen;
+            Intern_WerbungsBilderInterval = Settings.Default.WebungsInterval;
+            MyDispatcherTimer.Interval = TimeSpan.FromSeconds(Intern_WerbungsBilderInterval);
+            _bg.RunWorkerAsync();
         }
         private void ShowSSysTab(object obj)
         {
