@@ -1,3 +1,4 @@
+using System;
 using Small_DisplayTS.Helpers;
 using Xunit;
 
@@ -16,6 +17,21 @@ namespace Small_DisplayTS.Tests
             Assert.Equal("3,50", line.GetWordNum(":", 4));
             Assert.Equal("J", line.GetWordNum(":", 5));
             Assert.Equal("19", line.GetWordNum(":", 6));
+        }
+
+        [Fact]
+        public void ADelimiterAtIndexZeroCounts()
+        {
+            Assert.Equal(2, ",a,b".Occurs(","));
+            Assert.Equal("", ":a:b".GetWordNum(":", 1));
+            Assert.Equal("a", ":a:b".GetWordNum(":", 2));
+        }
+
+        [Fact]
+        public void AnElementBeyondTheCountIsEmptyAndElementZeroThrows()
+        {
+            Assert.Equal("", "a:b".GetWordNum(":", 3));
+            Assert.Throws<Exception>(() => "a:b".GetWordNum(":", 0));
         }
     }
 }

@@ -35,8 +35,8 @@ namespace Small_DisplayTS.Helpers
         }
 
         /// <summary>
-        /// Counts delimiter matches, but the loop stops at a match at index 0, so ",a,b" gives 0
-        /// and "a,b,c" gives 2.
+        /// Counts delimiter matches, a match at index 0 included, so ",a,b" and "a,b,c" both
+        /// give 2.
         /// </summary>
         public static int Occurs(this string input, string trennzeichen)
         {
@@ -45,7 +45,7 @@ namespace Small_DisplayTS.Helpers
             int position = input.IndexOf(trennzeichen, 0);
             if (position >= 0)
             {
-                for (; position > 0; position = input.IndexOf(trennzeichen, position + trennzeichen.Length))
+                for (; position >= 0; position = input.IndexOf(trennzeichen, position + trennzeichen.Length))
                 {
                     count++;
                 }
@@ -101,7 +101,7 @@ namespace Small_DisplayTS.Helpers
                 int pos2 = 0;
                 int count = 0;
                 for (int p = input.IndexOf(trennzeichen, 0);
-                     p > 0;
+                     p >= 0;
                      p = input.IndexOf(trennzeichen, p + trennzeichen.Length))
                 {
                     count++;

@@ -40,7 +40,6 @@ namespace Small_DisplayTS.Helpers
                 ((Window)sender).Height = i >= ((Window)sender).MinHeight ? i : ((Window)sender).MinHeight;
                 i = Convert.ToDouble(RegistryCommon.ReadRegistryKeyPosition(windowName + "Width"));
                 ((Window)sender).Width = i >= ((Window)sender).MinWidth ? i : ((Window)sender).MinWidth;
-                ((Window)sender).Width = i;
                 // WindowState was stored as its name; Minimized and any other value restore as
                 // Normal.
                 var state = RegistryCommon.ReadRegistryKeyPosition(windowName + "State").ToString();

@@ -193,7 +193,11 @@ namespace Small_DisplayTS.ViewModels
         /// </summary>
         public string BruttoNetto
         {
-            get => GetProperty(() => string.IsNullOrEmpty(BruttoNetto) ? "B" : BruttoNetto);
+            get
+            {
+                string value = GetProperty(() => BruttoNetto);
+                return string.IsNullOrEmpty(value) ? "B" : value;
+            }
             set => SetProperty(() => BruttoNetto, value);
         }
         public ICommand StartInitializing
