@@ -32,8 +32,10 @@ namespace Small_DisplayTS.Helpers
                 return;
             }
 
-            if ((Registry.CurrentUser.OpenSubKey(key1) == null))
-                Registry.CurrentUser.CreateSubKey(key1);
+            RegistryKey key2 = Registry.CurrentUser.OpenSubKey(userSubKey);
+            if (key2 == null)
+                key2 = Registry.CurrentUser.CreateSubKey(userSubKey);
+            key2.Dispose();
 
             Registry.SetValue(key1, kkeyName, myValue);
         }
@@ -54,17 +56,16 @@ namespace Small_DisplayTS.Helpers
         /// </summary>
         public static void DeleteAllRegistryKeysFromSubKey()
         {
-            string key1 = userRoot + "\\" + subKey;
-            Registry.CurrentUser.DeleteSubKey(key1, false);
+            Registry.CurrentUser.DeleteSubKey(userSubKey, false);
         }
 
         public static bool ChreckForSubKeyExist()
         {
-            string key1 = userRoot + "\\" + subKey;
-            RegistryKey key2 = Registry.CurrentUser.OpenSubKey(key1, false);
+            RegistryKey key2 = Registry.CurrentUser.OpenSubKey(userSubKey, false);
 
             if (key2 == null)
                 return (false);
+            key2.Dispose();
 
             return (true);
         }
@@ -76,9 +77,10 @@ namespace Small_DisplayTS.Helpers
         static bool ChreckForSubKeyExist(string kkeyName)
         {
             string key1 = userRoot + "\\" + subKey + "\\";
-            RegistryKey key2 = Registry.CurrentUser.OpenSubKey(key1, false);
+            RegistryKey key2 = Registry.CurrentUser.OpenSubKey(userSubKey, false);
 
             if (key2 == null) return (false);
+            key2.Dispose();
             object myValue = Registry.GetValue(key1, kkeyName, 0);
             if (myValue == null)
                 return (false);
@@ -105,5 +107,10 @@ namespace Small_DisplayTS.Helpers
         /// </summary>
         private static readonly string subKey = Settings.Default.subKey1;
         private static readonly string userRoot = Settings.Default.userRoot1;
+        /// <summary>
+        /// The same key as a path below HKEY_CURRENT_USER, without the root name userRoot begins
+        /// with, for the Registry.CurrentUser calls.
+        /// </summary>
+        private static readonly string userSubKey = (userRoot + "\\" + subKey).Split('\\', 2)[1];
     }
 }

@@ -300,10 +300,12 @@ namespace Small_DisplayTS.ViewModels
             MyDispatcherTimer.Tick += ShowWerbungBilder;
         }
         /// <summary>
-        /// Detaches the handlers so App.GlobalEventClass no longer calls into this instance.
+        /// Stops the web host and detaches the handlers so App.GlobalEventClass no longer calls
+        /// into this instance.
         /// </summary>
         public void Dispose()
         {
+            webHost.Stop();
             _bg.DoWork -= Bg_DoWork;
             MyDispatcherTimer.Tick -= ShowWerbungBilder;
             App.GlobalEventClass.NewDataArrived -= GlobalEventClass_NewDataArrived;
@@ -454,7 +456,7 @@ namespace Small_DisplayTS.ViewModels
                 // total, bekommen, zuruck and vkart.
                 if (TabSelIndex == 3) return;
                 string valueListe = artListNode.InnerText;
-                Dispatcher.CurrentDispatcher.BeginInvoke(() =>
+                Application.Current.Dispatcher.Invoke(() =>
                 {
                     ItemsList.Clear();
                 });

@@ -23,10 +23,9 @@ namespace Small_DisplayTS.Views
         }
 
         /// <summary>
-        /// Static, so every FadeImage shares this one storyboard, and each Loaded appends its
-        /// animations to it.
+        /// Each FadeImage has its own storyboard, and each Loaded refills it.
         /// </summary>
-        private static readonly Storyboard MyStoryboard = new Storyboard();
+        private readonly Storyboard MyStoryboard = new Storyboard();
 
         /// <summary>
         /// Length in seconds of both the fade-in and the fade-out. The default is 2.
@@ -125,14 +124,14 @@ namespace Small_DisplayTS.Views
             DependencyProperty.Register(nameof(MyOutFrom),
                 typeof(double),
                 typeof(FadeImage),
-                new UIPropertyMetadata(0d));
+                new UIPropertyMetadata(1d));
 
 
         public static readonly DependencyProperty MyOutToProperty =
             DependencyProperty.Register(nameof(MyOutTo),
                 typeof(double),
                 typeof(FadeImage),
-                new UIPropertyMetadata(1d));
+                new UIPropertyMetadata(0d));
 
         public static readonly DependencyProperty MyOutStartPointProperty =
             DependencyProperty.Register(nameof(MyOutStartPoint),
@@ -177,15 +176,17 @@ namespace Small_DisplayTS.Views
                     if (!string.IsNullOrEmpty(s.MyAktBild))
                     {
                         // Opacity is zeroed before the new source is set, so the picture does not
-                        // appear at full opacity before the animation drives it.
-                        i.Opacity = 0;
+                        // appear at full opacity before the animation drives it. With no animation
+                        // to drive it, the picture keeps its opacity.
+                        if (s.MyStoryboard.Children.Count > 0)
+                            i.Opacity = 0;
                         // new Uri needs an absolute path or URI. A relative string throws
                         // UriFormatException.
                         i.Source =
                             new BitmapImage(new Uri(s.MyAktBild));
-                        // Restarts the shared storyboard. Its animations exist only once a Loaded
-                        // has run DefineStoryBoard.
-                        MyStoryboard.Begin(i);
+                        // Restarts the storyboard. Its animations exist only once a Loaded has run
+                        // DefineStoryBoard.
+                        s.MyStoryboard.Begin(i);
                     }
                 }));
 
@@ -203,6 +204,7 @@ namespace Small_DisplayTS.Views
 
         private static void DefineStoryBoard(FadeImage fadeImage)
         {
+            fadeImage.MyStoryboard.Children.Clear();
             TimeSpan tempDuration =
                 TimeSpan.FromSeconds(fadeImage.MyToDuration);
             DoubleAnimation doubleAnimation =
@@ -222,7 +224,7 @@ namespace Small_DisplayTS.Views
                 Storyboard.SetTargetName(doubleAnimation,
                     fadeImage.MyAktBildWithFade.Name);
                 Storyboard.SetTargetProperty(doubleAnimation, propertyPath);
-                MyStoryboard.Children.Add(doubleAnimation);
+                fadeImage.MyStoryboard.Children.Add(doubleAnimation);
             }
 
             if (fadeImage.MyFadeKindsKind == FadeKind.AllFades)
@@ -237,8 +239,8 @@ namespace Small_DisplayTS.Views
                 Storyboard.SetTargetName(auskehr,
                     fadeImage.MyAktBildWithFade.Name);
                 Storyboard.SetTargetProperty(auskehr, propertyPath);
-                MyStoryboard.Children.Add(doubleAnimation);
-                MyStoryboard.Children.Add(auskehr);
+                fadeImage.MyStoryboard.Children.Add(doubleAnimation);
+                fadeImage.MyStoryboard.Children.Add(auskehr);
             }
 
             if (fadeImage.MyFadeKindsKind == FadeKind.OutFade)
@@ -247,7 +249,7 @@ namespace Small_DisplayTS.Views
                 Storyboard.SetTargetName(auskehr,
                     fadeImage.MyAktBildWithFade.Name);
                 Storyboard.SetTargetProperty(auskehr, propertyPath);
-                MyStoryboard.Children.Add(auskehr);
+                fadeImage.MyStoryboard.Children.Add(auskehr);
             }
         }
 

@@ -39,9 +39,21 @@ namespace Nancy.Hosting.Self
             _listener.Start();
             new Thread(() =>
             {
-                while (true)
-                    Handle(_listener.GetContext());
+                try
+                {
+                    while (true)
+                        Handle(_listener.GetContext());
+                }
+                catch (Exception) when (!_listener.IsListening)
+                {
+                    // Stop has closed the listener.
+                }
             }) { IsBackground = true }.Start();
+        }
+
+        public void Stop()
+        {
+            _listener.Stop();
         }
 
         private static void Handle(HttpListenerContext context)
