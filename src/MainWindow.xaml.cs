@@ -24,13 +24,13 @@ namespace Small_DisplayTS
             {
                 Interval = new TimeSpan(0, 0, 15)
             };
-            _movedTimer.Tick += WriteWinowPos;
+            _movedTimer.Tick += WriteWindowPos;
             Topmost = true;
 
             this.MyTabControl.SelectedIndex = 0;
         }
 
-        private void WriteWinowPos(object sender, EventArgs e)
+        private void WriteWindowPos(object sender, EventArgs e)
         {
             Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
             {

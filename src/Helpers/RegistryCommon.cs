@@ -21,7 +21,7 @@ namespace Small_DisplayTS.Helpers
         /// <summary>
         /// If either setting is empty the application is shut down and nothing is written.
         /// </summary>
-        static void WriteRegistryKey(string kkeyName, object myValue)
+        static void WriteRegistryKey(string keyName, object myValue)
         {
             // Registry.SetValue needs the full path, so userRoot is expected to begin with a root
             // name such as HKEY_CURRENT_USER.
@@ -37,16 +37,16 @@ namespace Small_DisplayTS.Helpers
                 key2 = Registry.CurrentUser.CreateSubKey(userSubKey);
             key2.Dispose();
 
-            Registry.SetValue(key1, kkeyName, myValue);
+            Registry.SetValue(key1, keyName, myValue);
         }
 
         /// <summary>
         /// Returns 0 when the value is missing and null when the key path does not exist.
         /// </summary>
-        public static object ReadRegistryKeyPosition(string kkeyName)
+        public static object ReadRegistryKeyPosition(string keyName)
         {
             string key1 = userRoot + "\\" + subKey + "\\";
-            object position = Registry.GetValue(key1, kkeyName, 0);
+            object position = Registry.GetValue(key1, keyName, 0);
             return position;
         }
 
@@ -59,7 +59,7 @@ namespace Small_DisplayTS.Helpers
             Registry.CurrentUser.DeleteSubKey(userSubKey, false);
         }
 
-        public static bool ChreckForSubKeyExist()
+        public static bool CheckForSubKeyExist()
         {
             RegistryKey key2 = Registry.CurrentUser.OpenSubKey(userSubKey, false);
 
@@ -74,14 +74,14 @@ namespace Small_DisplayTS.Helpers
         /// The default of 0 means an existing key with a missing value still counts as present, so
         /// this in effect only tests the key.
         /// </summary>
-        static bool ChreckForSubKeyExist(string kkeyName)
+        static bool CheckForSubKeyExist(string keyName)
         {
             string key1 = userRoot + "\\" + subKey + "\\";
             RegistryKey key2 = Registry.CurrentUser.OpenSubKey(userSubKey, false);
 
             if (key2 == null) return (false);
             key2.Dispose();
-            object myValue = Registry.GetValue(key1, kkeyName, 0);
+            object myValue = Registry.GetValue(key1, keyName, 0);
             if (myValue == null)
                 return (false);
             return (true);
@@ -94,10 +94,10 @@ namespace Small_DisplayTS.Helpers
         public static bool CheckAllWindowsItems(string windowName)
         {
             bool rc = true;
-            rc = !ChreckForSubKeyExist(windowName + "Top");
-            if (!rc) rc = !ChreckForSubKeyExist(windowName + "Left");
-            if (!rc) rc = !ChreckForSubKeyExist(windowName + "Height");
-            if (!rc) rc = !ChreckForSubKeyExist(windowName + "Width");
+            rc = !CheckForSubKeyExist(windowName + "Top");
+            if (!rc) rc = !CheckForSubKeyExist(windowName + "Left");
+            if (!rc) rc = !CheckForSubKeyExist(windowName + "Height");
+            if (!rc) rc = !CheckForSubKeyExist(windowName + "Width");
             return !rc;
         }
 

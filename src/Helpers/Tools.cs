@@ -45,7 +45,7 @@ namespace Small_DisplayTS.Helpers
                         CultureInfo.CurrentCulture.IetfLanguageTag)));
         }
 
-        public static PropertyInfo GetPtopertyInfoFromSoildBrush(SolidColorBrush t1)
+        public static PropertyInfo GetPropertyInfoFromSolidBrush(SolidColorBrush t1)
         {
             System.Windows.Media.Color c = System.Windows.Media.Color.FromArgb(t1.Color.A, t1.Color.R, t1.Color.G, t1.Color.B);
             return GetPropertyInfoFromColor(c);

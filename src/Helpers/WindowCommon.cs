@@ -26,7 +26,7 @@ namespace Small_DisplayTS.Helpers
         /// </summary>
         public static void SetWindowPos(object sender)
         {
-            if (!RegistryCommon.ChreckForSubKeyExist()) return; //no entry in registry found
+            if (!RegistryCommon.CheckForSubKeyExist()) return; //no entry in registry found
             string windowName = ((Window)sender).Name;
             bool rc = RegistryCommon.CheckAllWindowsItems(windowName);
             if (rc)

@@ -270,7 +270,7 @@ namespace Small_DisplayTS.ViewModels
             _myStartUpPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
             _startInitializing = new RelayCommand(SetRequireds);
             _getPicture = new RelayCommand(GetBPicture);
-            _showSysTab = new RelayCommand(ShowSSysTab);
+            _showSysTab = new RelayCommand(ShowSettingsTab);
             _closeMainWindow = new RelayCommand(CloseWindow);
             _saveSettings = new RelayCommand(SaveThatSettings);
             if (string.IsNullOrEmpty(Settings.Default.NetzWerkPfad))
@@ -433,7 +433,7 @@ namespace Small_DisplayTS.ViewModels
             MyDispatcherTimer.Interval = TimeSpan.FromSeconds(Intern_WerbungsBilderInterval);
             _bg.RunWorkerAsync();
         }
-        private void ShowSSysTab(object obj)
+        private void ShowSettingsTab(object obj)
         {
             CheckAktivTab(5);
         }

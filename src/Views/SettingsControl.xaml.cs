@@ -82,10 +82,10 @@ namespace Small_DisplayTS.Views
 
     private void UserControl_Loaded(object sender, RoutedEventArgs e)
     {
-      ColorComboBox.SelectedItem = Tools.GetPtopertyInfoFromSoildBrush(Settings.Default.AppBackGroundBrush);
-      ColorComboBoxVk.SelectedItem = Tools.GetPtopertyInfoFromSoildBrush(Settings.Default.VkTabsBackGroundBrush);
-      ColorComboBoxVkFront.SelectedItem = Tools.GetPtopertyInfoFromSoildBrush(Settings.Default.VkTabsForeColor);
-      ColorComboBoxLabels.SelectedItem = Tools.GetPtopertyInfoFromSoildBrush(Settings.Default.LabelsForeColor);
+      ColorComboBox.SelectedItem = Tools.GetPropertyInfoFromSolidBrush(Settings.Default.AppBackGroundBrush);
+      ColorComboBoxVk.SelectedItem = Tools.GetPropertyInfoFromSolidBrush(Settings.Default.VkTabsBackGroundBrush);
+      ColorComboBoxVkFront.SelectedItem = Tools.GetPropertyInfoFromSolidBrush(Settings.Default.VkTabsForeColor);
+      ColorComboBoxLabels.SelectedItem = Tools.GetPropertyInfoFromSolidBrush(Settings.Default.LabelsForeColor);
       // Cleared only after all four selections are set, so the SelectionChanged events raised by
       // these assignments do not write the loaded values back and save them.
       firstInit = false;
