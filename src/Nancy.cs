@@ -23,13 +23,13 @@ namespace Small_DisplayTS
                     body = rdr.ReadToEnd();
                 }
 
-                var word = new Result
+                var result = new Result
                 {
                     Success = true,
                     ErrorMessage = body
                 };
 
-                return Response.AsXml(word, HttpStatusCode.OK);
+                return Response.AsXml(result, HttpStatusCode.OK);
             });
 
             Post("/upload", args => {
@@ -40,11 +40,11 @@ namespace Small_DisplayTS
                     App.GlobalEventClass.MyData = body;
                 }
 
-                var word = new Result
+                var result = new Result
                 {
                     Success = true
                 };
-                return Response.AsXml(word, HttpStatusCode.OK);
+                return Response.AsXml(result, HttpStatusCode.OK);
             });
 
             Post("/upload/{name}", args => {
@@ -58,12 +58,12 @@ namespace Small_DisplayTS
                     body = rdr.ReadToEnd();
                     App.GlobalEventClass.MyData = body;
                 }
-                var word = new Result
+                var result = new Result
                 {
                     Success = true
                 };
 
-                return Response.AsXml(word, HttpStatusCode.OK);
+                return Response.AsXml(result, HttpStatusCode.OK);
             });
         }
 

@@ -25,19 +25,19 @@ namespace Small_DisplayTS.Helpers
         {
             // Registry.SetValue needs the full path, so userRoot is expected to begin with a root
             // name such as HKEY_CURRENT_USER.
-            string key1 = userRoot + "\\" + subKey;
+            string keyPath = userRoot + "\\" + subKey;
             if (string.IsNullOrEmpty(userRoot) || string.IsNullOrEmpty(subKey))
             {
                 System.Windows.Application.Current.Shutdown();
                 return;
             }
 
-            RegistryKey key2 = Registry.CurrentUser.OpenSubKey(userSubKey);
-            if (key2 == null)
-                key2 = Registry.CurrentUser.CreateSubKey(userSubKey);
-            key2.Dispose();
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(userSubKey);
+            if (key == null)
+                key = Registry.CurrentUser.CreateSubKey(userSubKey);
+            key.Dispose();
 
-            Registry.SetValue(key1, keyName, myValue);
+            Registry.SetValue(keyPath, keyName, myValue);
         }
 
         /// <summary>
@@ -45,8 +45,8 @@ namespace Small_DisplayTS.Helpers
         /// </summary>
         public static object ReadRegistryKeyPosition(string keyName)
         {
-            string key1 = userRoot + "\\" + subKey + "\\";
-            object position = Registry.GetValue(key1, keyName, 0);
+            string keyPath = userRoot + "\\" + subKey + "\\";
+            object position = Registry.GetValue(keyPath, keyName, 0);
             return position;
         }
 
@@ -61,11 +61,11 @@ namespace Small_DisplayTS.Helpers
 
         public static bool CheckForSubKeyExist()
         {
-            RegistryKey key2 = Registry.CurrentUser.OpenSubKey(userSubKey, false);
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(userSubKey, false);
 
-            if (key2 == null)
+            if (key == null)
                 return (false);
-            key2.Dispose();
+            key.Dispose();
 
             return (true);
         }
@@ -76,12 +76,12 @@ namespace Small_DisplayTS.Helpers
         /// </summary>
         static bool CheckForSubKeyExist(string keyName)
         {
-            string key1 = userRoot + "\\" + subKey + "\\";
-            RegistryKey key2 = Registry.CurrentUser.OpenSubKey(userSubKey, false);
+            string keyPath = userRoot + "\\" + subKey + "\\";
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(userSubKey, false);
 
-            if (key2 == null) return (false);
-            key2.Dispose();
-            object myValue = Registry.GetValue(key1, keyName, 0);
+            if (key == null) return (false);
+            key.Dispose();
+            object myValue = Registry.GetValue(keyPath, keyName, 0);
             if (myValue == null)
                 return (false);
             return (true);

@@ -243,16 +243,16 @@ namespace Small_DisplayTS.ViewModels
         }
         private void GetBPicture(object obj)
         {
-            string myLP = Tools.FileGetPicture(Settings.Default.BegruessungsBild);
-            Settings.Default.BegruessungsBild = myLP;
+            string picturePath = Tools.FileGetPicture(Settings.Default.BegruessungsBild);
+            Settings.Default.BegruessungsBild = picturePath;
             Settings.Default.Save();
-            BegruessungImage = myLP;
+            BegruessungImage = picturePath;
         }
         #endregion
         private bool _stopReading = false;
         public bool wasRunningWerbebilder = false;
         readonly CultureInfo _cultureInfo = new("de-DE");
-        readonly Random _rd = new Random();
+        readonly Random _random = new Random();
         readonly BackgroundWorker _bg = new BackgroundWorker();
         Chilkat.Ftp2 _ftp = new Chilkat.Ftp2();
         public DispatcherTimer MyDispatcherTimer = new DispatcherTimer();
@@ -476,17 +476,17 @@ namespace Small_DisplayTS.ViewModels
                             // ArtBez, 4 to ArtVk, 5 to ArtTextil, 6 to ArtMwSt. Numbers parse as
                             // de-DE, so "3,50" gives 3.5. A bad field throws and stops the whole
                             // message.
-                            double myArtNr = double.Parse(StringHelper.GetWordNum(value, ":", 1), _cultureInfo.NumberFormat);
+                            double artStuck = double.Parse(StringHelper.GetWordNum(value, ":", 1), _cultureInfo.NumberFormat);
                             double artVk = double.Parse(StringHelper.GetWordNum(value, ":", 4), _cultureInfo.NumberFormat);
                             itemSel = new ItemsClass
                             {
-                                ArtStuck = myArtNr,
+                                ArtStuck = artStuck,
                                 ArtNr = int.Parse(StringHelper.GetWordNum(value, ":", 2), _cultureInfo.NumberFormat),
                                 ArtBez = StringHelper.GetWordNum(value, ":", 3),
                                 ArtVk = artVk,
                                 ArtTextil = StringHelper.GetWordNum(value, ":", 5),
                                 ArtMwSt = double.Parse(StringHelper.GetWordNum(value, ":", 6), _cultureInfo.NumberFormat),
-                                ArtTotal = (myArtNr * artVk)
+                                ArtTotal = (artStuck * artVk)
                             };
                             // Starts from the zero set by ResetWerte. For example, quantity 2 at
                             // 3,50 adds 7. The value is replaced below when AktivTab is 34083 or
@@ -598,7 +598,7 @@ namespace Small_DisplayTS.ViewModels
             {
                 // The upper bound is exclusive, so with 3 pictures the index is 0, 1 or 2. The
                 // same picture can come up twice in a row.
-                AktWerbungImage = MyImageList[_rd.Next(0, Intern_MyImageListCount)];
+                AktWerbungImage = MyImageList[_random.Next(0, Intern_MyImageListCount)];
             }
             else
             {

@@ -207,10 +207,10 @@ namespace Small_DisplayTS.Views
             fadeImage.MyStoryboard.Children.Clear();
             TimeSpan tempDuration =
                 TimeSpan.FromSeconds(fadeImage.MyToDuration);
-            DoubleAnimation doubleAnimation =
+            DoubleAnimation fadeInAnimation =
                 ReturnAnimation(tempDuration, fadeImage.MyToFrom,
                     fadeImage.MyToTo);
-            DoubleAnimation auskehr =
+            DoubleAnimation fadeOutAnimation =
                 ReturnAnimation(tempDuration, fadeImage.MyOutFrom,
                     fadeImage.MyOutTo);
             // Every animation built here targets the image's Opacity.
@@ -221,35 +221,35 @@ namespace Small_DisplayTS.Views
             // animation.
             if (fadeImage.MyFadeKindsKind == FadeKind.InFade)
             {
-                Storyboard.SetTargetName(doubleAnimation,
+                Storyboard.SetTargetName(fadeInAnimation,
                     fadeImage.MyAktBildWithFade.Name);
-                Storyboard.SetTargetProperty(doubleAnimation, propertyPath);
-                fadeImage.MyStoryboard.Children.Add(doubleAnimation);
+                Storyboard.SetTargetProperty(fadeInAnimation, propertyPath);
+                fadeImage.MyStoryboard.Children.Add(fadeInAnimation);
             }
 
             if (fadeImage.MyFadeKindsKind == FadeKind.AllFades)
             {
-                Storyboard.SetTargetName(doubleAnimation,
+                Storyboard.SetTargetName(fadeInAnimation,
                     fadeImage.MyAktBildWithFade.Name);
-                Storyboard.SetTargetProperty(doubleAnimation, propertyPath);
+                Storyboard.SetTargetProperty(fadeInAnimation, propertyPath);
                 // The fade-out waits MyOutStartPoint seconds, while the fade-in starts at once.
-                auskehr.BeginTime = TimeSpan
+                fadeOutAnimation.BeginTime = TimeSpan
                     .FromSeconds(
                         fadeImage.MyOutStartPoint);
-                Storyboard.SetTargetName(auskehr,
+                Storyboard.SetTargetName(fadeOutAnimation,
                     fadeImage.MyAktBildWithFade.Name);
-                Storyboard.SetTargetProperty(auskehr, propertyPath);
-                fadeImage.MyStoryboard.Children.Add(doubleAnimation);
-                fadeImage.MyStoryboard.Children.Add(auskehr);
+                Storyboard.SetTargetProperty(fadeOutAnimation, propertyPath);
+                fadeImage.MyStoryboard.Children.Add(fadeInAnimation);
+                fadeImage.MyStoryboard.Children.Add(fadeOutAnimation);
             }
 
             if (fadeImage.MyFadeKindsKind == FadeKind.OutFade)
             {
-                auskehr.BeginTime = TimeSpan.FromSeconds(fadeImage.MyOutStartPoint);
-                Storyboard.SetTargetName(auskehr,
+                fadeOutAnimation.BeginTime = TimeSpan.FromSeconds(fadeImage.MyOutStartPoint);
+                Storyboard.SetTargetName(fadeOutAnimation,
                     fadeImage.MyAktBildWithFade.Name);
-                Storyboard.SetTargetProperty(auskehr, propertyPath);
-                fadeImage.MyStoryboard.Children.Add(auskehr);
+                Storyboard.SetTargetProperty(fadeOutAnimation, propertyPath);
+                fadeImage.MyStoryboard.Children.Add(fadeOutAnimation);
             }
         }
 
