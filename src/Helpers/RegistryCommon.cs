@@ -46,8 +46,7 @@ namespace Small_DisplayTS.Helpers
         public static object ReadRegistryKeyPosition(string keyName)
         {
             string keyPath = userRoot + "\\" + subKey + "\\";
-            object position = Registry.GetValue(keyPath, keyName, 0);
-            return position;
+            return Registry.GetValue(keyPath, keyName, 0);
         }
 
         /// <summary>
@@ -93,8 +92,7 @@ namespace Small_DisplayTS.Helpers
         /// </summary>
         public static bool CheckAllWindowsItems(string windowName)
         {
-            bool rc = true;
-            rc = !CheckForSubKeyExist(windowName + "Top");
+            bool rc = !CheckForSubKeyExist(windowName + "Top");
             if (!rc) rc = !CheckForSubKeyExist(windowName + "Left");
             if (!rc) rc = !CheckForSubKeyExist(windowName + "Height");
             if (!rc) rc = !CheckForSubKeyExist(windowName + "Width");

@@ -26,8 +26,6 @@ namespace Small_DisplayTS.Helpers
                     using (var reader = new StreamReader(sFilename, Encoding.Default, false))
                     {
                         rc = reader.ReadToEnd();
-                        reader.Close();
-                        reader.Dispose();
                     }
                 }
 

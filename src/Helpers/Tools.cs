@@ -25,11 +25,9 @@ namespace Small_DisplayTS.Helpers
         {
             var matchingColors = typeof(System.Windows.Media.Colors)
                 .GetProperties(BindingFlags.Static | BindingFlags.Public)
-                .Where(p => p.GetValue(null, null).ToString() == c.ToString())
-                .Select(p => p);
+                .Where(p => p.GetValue(null, null).ToString() == c.ToString());
 
-            PropertyInfo colorMatch = matchingColors.FirstOrDefault();
-            return colorMatch;
+            return matchingColors.FirstOrDefault();
         }
 
         /// <summary>
@@ -45,9 +43,9 @@ namespace Small_DisplayTS.Helpers
                         CultureInfo.CurrentCulture.IetfLanguageTag)));
         }
 
-        public static PropertyInfo GetPropertyInfoFromSolidBrush(SolidColorBrush t1)
+        public static PropertyInfo GetPropertyInfoFromSolidBrush(SolidColorBrush brush)
         {
-            System.Windows.Media.Color c = System.Windows.Media.Color.FromArgb(t1.Color.A, t1.Color.R, t1.Color.G, t1.Color.B);
+            System.Windows.Media.Color c = System.Windows.Media.Color.FromArgb(brush.Color.A, brush.Color.R, brush.Color.G, brush.Color.B);
             return GetPropertyInfoFromColor(c);
         }
 

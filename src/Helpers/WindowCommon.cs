@@ -11,13 +11,14 @@ namespace Small_DisplayTS.Helpers
         /// </summary>
         public static void SaveWindowPos(object sender)
         {
+            Window window = (Window)sender;
             RegistryCommon.RegistryWriter(
-                ((Window)sender).Name,
-                ((Window)sender).Top,
-                ((Window)sender).Left,
-                ((Window)sender).ActualHeight,
-                ((Window)sender).ActualWidth,
-                ((Window)sender).WindowState);
+                window.Name,
+                window.Top,
+                window.Left,
+                window.ActualHeight,
+                window.ActualWidth,
+                window.WindowState);
         }
 
         /// <summary>
@@ -27,39 +28,40 @@ namespace Small_DisplayTS.Helpers
         public static void SetWindowPos(object sender)
         {
             if (!RegistryCommon.CheckForSubKeyExist()) return; //no entry in registry found
-            string windowName = ((Window)sender).Name;
+            Window window = (Window)sender;
+            string windowName = window.Name;
             bool rc = RegistryCommon.CheckAllWindowsItems(windowName);
             if (rc)
             {
                 double i = Convert.ToDouble(RegistryCommon.ReadRegistryKeyPosition(windowName + "Top"));
-                ((Window)sender).Top = i;
+                window.Top = i;
                 i = Convert.ToDouble(RegistryCommon.ReadRegistryKeyPosition(windowName + "Left"));
-                ((Window)sender).Left = i;
+                window.Left = i;
                 // Size is held to at least the window's minimum.
                 i = Convert.ToDouble(RegistryCommon.ReadRegistryKeyPosition(windowName + "Height"));
-                ((Window)sender).Height = i >= ((Window)sender).MinHeight ? i : ((Window)sender).MinHeight;
+                window.Height = i >= window.MinHeight ? i : window.MinHeight;
                 i = Convert.ToDouble(RegistryCommon.ReadRegistryKeyPosition(windowName + "Width"));
-                ((Window)sender).Width = i >= ((Window)sender).MinWidth ? i : ((Window)sender).MinWidth;
+                window.Width = i >= window.MinWidth ? i : window.MinWidth;
                 // WindowState was stored as its name; Minimized and any other value restore as
                 // Normal.
                 var state = RegistryCommon.ReadRegistryKeyPosition(windowName + "State").ToString();
                 if (!string.IsNullOrEmpty(state.GetType().ToString()))
                     if (state == "Normal")
                     {
-                        ((Window)sender).WindowState = WindowState.Normal;
+                        window.WindowState = WindowState.Normal;
                     }
                     else if (state == "Maximized")
                     {
-                        ((Window)sender).WindowState = WindowState.Maximized;
+                        window.WindowState = WindowState.Maximized;
                     }
                     else
                     {
-                        ((Window)sender).WindowState = WindowState.Normal;
+                        window.WindowState = WindowState.Normal;
                     }
             }
             else
             {
-                ((Window)sender).WindowState = WindowState.Normal;
+                window.WindowState = WindowState.Normal;
             }
         }
         

@@ -378,10 +378,8 @@ namespace Small_DisplayTS.ViewModels
 
             if (!string.IsNullOrEmpty(Settings.Default.BonFilePath))
             {
-                string temp = Settings.Default.BonFilePath;
                 // Collapses doubled backslashes, so a stored "Bons\\Kasse" becomes "Bons\Kasse".
-                temp = temp.Replace(@"\\", @"\");
-                success = _ftp.ChangeRemoteDir(temp);
+                success = _ftp.ChangeRemoteDir(Settings.Default.BonFilePath.Replace(@"\\", @"\"));
                 if (!success)
                 {
                     _ftp.Disconnect();
@@ -400,9 +398,7 @@ namespace Small_DisplayTS.ViewModels
         /// </summary>
         public void CloseWindow()
         {
-            Process[] pProcess;
-            pProcess = Process.GetProcesses();
-            foreach (Process p in pProcess)
+            foreach (Process p in Process.GetProcesses())
             {
                 if (p.ProcessName.Contains("SmallDisplay-TS"))
                 {
@@ -414,9 +410,7 @@ namespace Small_DisplayTS.ViewModels
         }
         public void CloseWindow(object obj)
         {
-            Process[] pProcess;
-            pProcess = Process.GetProcesses();
-            foreach (Process p in pProcess)
+            foreach (Process p in Process.GetProcesses())
             {
                 if (p.ProcessName.Contains("SmallDisplay-TS"))
                 {
@@ -462,14 +456,13 @@ namespace Small_DisplayTS.ViewModels
                 });
                 var newItemsList = new ObservableCollection<ItemsClass>();
                 ItemsClass itemSel = null;
-                // A trailing ';' yields an empty segment. The format only passes the string
-                // through unchanged, so that segment is skipped.
+                // A trailing ';' yields an empty segment, which is skipped.
                 var itemsArr = valueListe.Split(';');
                 if (itemsArr.Any())
                 {
                     for (int i = 0; i < itemsArr.Count(); i++)
                     {
-                        var value = string.Format("{0:f}", itemsArr[i]);
+                        var value = itemsArr[i];
                         if (!string.IsNullOrEmpty(value))
                         {
                             // Fields are colon-separated: 1 goes to ArtStuck, 2 to ArtNr, 3 to
@@ -505,7 +498,7 @@ namespace Small_DisplayTS.ViewModels
                     ItemsListSelected = newItemsList.LastOrDefault();
                     // Stops the picture timer before showing the list, so ShowWerbungBilder cannot
                     // switch the view away from it.
-                    if (!(TabSelIndex == 1))
+                    if (TabSelIndex != 1)
                     {
                         if (MyDispatcherTimer.IsEnabled)
                             MyDispatcherTimer.IsEnabled = false;
@@ -542,7 +535,7 @@ namespace Small_DisplayTS.ViewModels
             XmlNode verkArtNode = doc.GetElementsByTagName("vkart").Item(0);
             if (verkArtNode != null && !_stopReading)
             {
-                VerkaufsArt = verkArtNode.InnerText.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                VerkaufsArt = verkArtNode.InnerText;
                 // Matching is exact, including the space in "EC- Kartenzahlung". Any other text
                 // falls back to tab 0.
                 switch (VerkaufsArt)
@@ -581,7 +574,7 @@ namespace Small_DisplayTS.ViewModels
         {
             if (!MyDispatcherTimer.IsEnabled)
                 return;
-            if (TabSelIndex is not 4 && Intern_WerbungsBilderAnzeigen == true && AktivTab == 34080)
+            if (TabSelIndex is not 4 && Intern_WerbungsBilderAnzeigen && AktivTab == 34080)
             {
                 AktivTab = 34084;
                 TabSelIndex = 4;

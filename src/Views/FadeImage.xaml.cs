@@ -192,14 +192,12 @@ namespace Small_DisplayTS.Views
 
         private static DoubleAnimation ReturnAnimation(TimeSpan ts, double from, double to)
         {
-            DoubleAnimation tempAnimation =
-                new DoubleAnimation
-                {
-                    From = from,
-                    To = to,
-                    Duration = new Duration(ts)
-                };
-            return tempAnimation;
+            return new DoubleAnimation
+            {
+                From = from,
+                To = to,
+                Duration = new Duration(ts)
+            };
         }
 
         private static void DefineStoryBoard(FadeImage fadeImage)
