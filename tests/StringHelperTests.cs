@@ -7,7 +7,7 @@ namespace Small_DisplayTS.Tests
     public class StringHelperTests
     {
         [Fact]
-        public void GetWordNumSplitsASaleLineAsReadThatFileDoes()
+        public void GetWordNumSplitsASaleLineAsReadXmlStringDoes()
         {
             const string line = "2:4711:T-Shirt:3,50:J:19";
 

@@ -30,7 +30,7 @@ namespace Small_DisplayTS.ViewModels
         HostConfiguration hostConfigs;
         Uri hostUri;
         NancyHost webHost;
-        NancyWeb wm;
+        NancyWeb nancyWeb;
 
         #region Properties
         #region private
@@ -78,7 +78,7 @@ namespace Small_DisplayTS.ViewModels
             set
             {
                 _xmlString = value;
-                ReadThatFile();
+                ReadXmlString();
             }
         }
         /// <summary>
@@ -189,7 +189,7 @@ namespace Small_DisplayTS.ViewModels
             set => SetProperty(() => BegruessungImage, value);
         }
         /// <summary>
-        /// An empty value reads as "B". ReadThatFile stores "Gesamt" or "Netto-Gesamt" instead.
+        /// An empty value reads as "B". ReadXmlString stores "Gesamt" or "Netto-Gesamt" instead.
         /// </summary>
         public string BruttoNetto
         {
@@ -241,7 +241,7 @@ namespace Small_DisplayTS.ViewModels
             Settings.Default.Save();
             TabSelIndex = 0;
         }
-        private void GetBPicture(object obj)
+        private void GetBegruessungPicture(object obj)
         {
             string picturePath = Tools.FileGetPicture(Settings.Default.BegruessungsBild);
             Settings.Default.BegruessungsBild = picturePath;
@@ -269,7 +269,7 @@ namespace Small_DisplayTS.ViewModels
             ItemsList = [];
             _myStartUpPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
             _startInitializing = new RelayCommand(SetRequireds);
-            _getPicture = new RelayCommand(GetBPicture);
+            _getPicture = new RelayCommand(GetBegruessungPicture);
             _showSysTab = new RelayCommand(ShowSettingsTab);
             _closeMainWindow = new RelayCommand(CloseWindow);
             _saveSettings = new RelayCommand(SaveThatSettings);
@@ -290,7 +290,7 @@ namespace Small_DisplayTS.ViewModels
             hostUri = new Uri("http://localhost:3371");
             webHost = new NancyHost(hostConfigs, hostUri);
             webHost.Start();
-            wm = new NancyWeb();
+            nancyWeb = new NancyWeb();
             App.GlobalEventClass.NewDataArrived += GlobalEventClass_NewDataArrived;
             _ftp.UnlockComponent("YOUR_CHILKAT_UNLOCK_CODE");
             _ftp.Username = Settings.Default.FtpUser;
@@ -435,7 +435,7 @@ namespace Small_DisplayTS.ViewModels
         /// Order matters. Totals are reset first, and HandleTabs sets AktivTab before the total
         /// check below reads it.
         /// </summary>
-        private void ReadThatFile()
+        private void ReadXmlString()
         {
             ResetWerte();
             doc.Load(new StringReader(XmlString));
